@@ -193,8 +193,8 @@ namespace Arma2BetaList
             // Defaults to 300000 milliseconds, which is five minutes, when no value is stored.
             refreshDelay      = Convert.ToInt32(key.GetValue("RefreshDelay", 300000));
             
-            // Rewrites or removes the Run entry to match the flag, which also refreshes a stale
-            // path after the executable has moved.
+            // Rewrites or removes the Run entry to match the flag; an entry that points at another
+            // path gave a false flag above, so it is removed.
             Update_AutoStartWithOS();
             loaded = true;
         }
