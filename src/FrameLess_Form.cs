@@ -27,38 +27,38 @@ namespace Arma2BetaList
 
         /// <summary>
         /// Keeps the form inside the working area of its screen. On the right edge it also snaps
-        /// when within dockPos, for example a 300-wide form at Left 1600 on a 1920-wide area gives
-        /// 1925 &gt;= 1920, so Left becomes 1620.
+        /// when within dockPos, for example a 300-wide form at Left 1600 on an area whose right
+        /// edge is 1920 gives 1925 &gt;= 1920, so Left becomes 1620.
         /// </summary>
         protected void alignPos()
         {
             Screen s = Screen.FromControl(this);
             //0X
-            if (s.WorkingArea.Width <= this.Left + this.Width + dockPos) //szelesseg nagyobb mint a monitor
+            if (s.WorkingArea.Right <= this.Left + this.Width + dockPos) //szelesseg nagyobb mint a monitor
             {
                 //jobb falhoz kozeliti a formot
-                this.Left = s.WorkingArea.Width - this.Width;
+                this.Left = s.WorkingArea.Right - this.Width;
             }
             else
             {
                 // Reached only when the right edge is more than dockPos inside the area, so this
                 // clamp never applies there and only the left bound can act.
-                if (s.WorkingArea.Width < this.Left + this.Width)
-                    this.Left = s.WorkingArea.Width - this.Width;
+                if (s.WorkingArea.Right < this.Left + this.Width)
+                    this.Left = s.WorkingArea.Right - this.Width;
                 else
-                    if (0 > this.Left)
-                        this.Left = 0;
+                    if (s.WorkingArea.Left > this.Left)
+                        this.Left = s.WorkingArea.Left;
             }
 
             //0Y
-            if (s.WorkingArea.Height < this.Top + this.Height)
+            if (s.WorkingArea.Bottom < this.Top + this.Height)
             {
-                this.Top = s.WorkingArea.Height - this.Height;
+                this.Top = s.WorkingArea.Bottom - this.Height;
             }
             else
             {
-                if (0 > this.Top)
-                    this.Top = 0;
+                if (s.WorkingArea.Top > this.Top)
+                    this.Top = s.WorkingArea.Top;
             }
         }
 
@@ -79,7 +79,8 @@ namespace Arma2BetaList
         }
         /// <summary>
         /// Moves the form only between grabForm and releaseForm. A position within dockPos of any
-        /// edge snaps flush to it, for example tmpX 10 gives Left 0.
+        /// edge of the working area snaps flush to it, for example tmpX 10 on an area whose left
+        /// edge is 0 gives Left 0.
         /// </summary>
         protected void moveForm(object sender, MouseEventArgs e)
         {
@@ -91,32 +92,32 @@ namespace Arma2BetaList
 
                 tmpX = Control.MousePosition.X - gX;
                 tmpY = Control.MousePosition.Y - gY;
-                if (dockPos > tmpX)  //0X expand
+                if (s.WorkingArea.Left + dockPos > tmpX)  //0X expand
                 {
-                    this.Left = 0;
+                    this.Left = s.WorkingArea.Left;
                 }
                 else
                 {                   
                     //expandX
-                    if (s.WorkingArea.Width - dockPos < tmpX + this.Width)
+                    if (s.WorkingArea.Right - dockPos < tmpX + this.Width)
                     {
-                        this.Left = s.WorkingArea.Width - this.Width;
+                        this.Left = s.WorkingArea.Right - this.Width;
                     }
                     else
                     {
                         this.Left = tmpX;
                     }
                 }
-                if (dockPos > tmpY)  //0Y expand
+                if (s.WorkingArea.Top + dockPos > tmpY)  //0Y expand
                 {
-                    this.Top = 0;
+                    this.Top = s.WorkingArea.Top;
                 }
                 else
                 {
                     //expandY
-                    if (s.WorkingArea.Height - dockPos < tmpY + this.Height)
+                    if (s.WorkingArea.Bottom - dockPos < tmpY + this.Height)
                     {
-                        this.Top = s.WorkingArea.Height - this.Height;
+                        this.Top = s.WorkingArea.Bottom - this.Height;
                     }
                     else
                     {

@@ -236,6 +236,7 @@ namespace Arma2BetaList
                 Registry.CurrentUser.CreateSubKey(RUN_LOCATION);
 
             rkeyAssemblyRunCollection.SetValue(keyName, assemblyLocation);
+            rkeyAssemblyRunCollection.Close();
         }
         /// <summary>
         /// True only if the Run value exists and equals assemblyLocation exactly. A missing key or
@@ -251,6 +252,7 @@ namespace Arma2BetaList
 
             string keyValue =
                 (string)rkeyAssemblyRunCollection.GetValue(keyName);
+            rkeyAssemblyRunCollection.Close();
 
             if (keyValue == null)
                 return false;
@@ -270,6 +272,7 @@ namespace Arma2BetaList
             }
             catch (Exception)
             { }
+            rkeyAssemblyRunCollection.Close();
         }
 
         #endregion

@@ -7,7 +7,8 @@ namespace Arma2BetaList.Tests
 {
     /// <summary>
     /// Opens MainForm as Main does and drags it by raising mouse events on the form itself, with
-    /// Cursor.Position for the pointer. The Xvfb screen is 1280x1024 and the form is 300x200.
+    /// Cursor.Position for the pointer. The README's Xvfb has a 1280x1024 primary monitor at the
+    /// origin and a 1280x824 second one at (1280,200); the form is 300x200.
     /// </summary>
     public class MainFormTests : RegistryTest
     {
@@ -32,6 +33,7 @@ namespace Arma2BetaList.Tests
         [InlineData(970, 100, 980, 100)]    // within dockPos of the right edge: snaps to it
         [InlineData(-50, -50, 0, 0)]        // off the left and top: clamped
         [InlineData(100, 900, 100, 824)]    // off the bottom: clamped
+        [InlineData(2250, 900, 2260, 824)]  // second monitor: its right edge snaps, its bottom clamps
         public void Start_OpensAtStoredPositionInsideWorkingArea(int left, int top, int expectedLeft, int expectedTop)
         {
             using (MainForm form = open(left, top))
@@ -61,13 +63,15 @@ namespace Arma2BetaList.Tests
         }
 
         [Theory]
-        [InlineData(160, 160, 0, 0)]        // 10 from the left and top edges
-        [InlineData(1120, 964, 980, 824)]   // 10 from the right and bottom edges
-        public void Drag_SnapsFlushToEdgeWithinDockPos(int x, int y, int expectedLeft, int expectedTop)
+        [InlineData(100, 100, 160, 160, 0, 0)]          // 10 from the left and top edges
+        [InlineData(100, 100, 1120, 964, 980, 824)]     // 10 from the right and bottom edges
+        [InlineData(1400, 300, 1440, 360, 1280, 200)]   // second monitor: its left and top edges
+        [InlineData(1400, 300, 2400, 964, 2260, 824)]   // second monitor: its right and bottom edges
+        public void Drag_SnapsFlushToEdgeWithinDockPos(int left, int top, int x, int y, int expectedLeft, int expectedTop)
         {
-            using (MainForm form = open(100, 100))
+            using (MainForm form = open(left, top))
             {
-                mouse(form, "OnMouseDown", 250, 250);
+                mouse(form, "OnMouseDown", left + 150, top + 150);
                 mouse(form, "OnMouseMove", x, y);
                 Assert.Equal(new Point(expectedLeft, expectedTop), form.Location);
             }
