@@ -11,7 +11,7 @@ namespace Arma2BetaList
     /// </summary>
     public sealed class Settings
     {
-        #region opensource
+        #region singleton
 
         /// <summary>
         /// Created on first use of the class, so the registry key is opened or created before any
