@@ -45,7 +45,7 @@ namespace Arma2BetaList
         private string skin;
 
         private bool loaded;
-        private Microsoft.Win32.RegistryKey key; 
+        private RegistryKey key; 
 
         #endregion
 
